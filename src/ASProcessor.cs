@@ -125,9 +125,9 @@ namespace TBMNT
                                         if (actors[i].getCurrentTask() == Global.TASK_KICK_ASS)
                                         {
                                             float ptsForStab=(float)main.getRandom().NextDouble();
-                                            // A held weapon, meaning any index of 0 or more,
-                                            // always wins over kick or punch.
-                                            if (actors[i].getWeapon() >= 0)
+                                            // A held weapon, meaning any index above 0 (0 is
+                                            // none), always wins over kick or punch.
+                                            if (actors[i].getWeapon() > 0)
                                             {
                                                 actors[i].setCurrentAction(Global.ACTION_FIRE_MELEE);
                                             }

@@ -12,6 +12,22 @@ namespace TBMNT
     /// </summary>
     public class Actor
     {
+        // directions, as in Global
+        public const int NORTHWEST = Global.DIRECTION_UP_LEFT;
+        public const int NORTH = Global.DIRECTION_UP;
+        public const int NORTHEAST = Global.DIRECTION_UP_RIGHT;
+        public const int EAST = Global.DIRECTION_RIGHT;
+        public const int SOUTHEAST = Global.DIRECTION_DOWN_RIGHT;
+        public const int SOUTH = Global.DIRECTION_DOWN;
+        public const int SOUTHWEST = Global.DIRECTION_DOWN_LEFT;
+        public const int WEST = Global.DIRECTION_LEFT;
+
+        // actions, as in Global
+        public const int IDLE = Global.ACTION_IDLE_STANDING;
+        public const int WALKING = Global.ACTION_WALKING;
+        public const int PUNCHING = Global.ACTION_PUNCHING;
+        public const int KICKING = Global.ACTION_KICKING;
+
         // id
         private int id;
 

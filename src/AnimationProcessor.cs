@@ -128,17 +128,17 @@ namespace TBMNT
                     else
                     {
                         a.setCurrentTick(0);
-                        // At the last frame a looping animation wraps; a one-shot falls back to
-                        // the actor's idle animation.
+                        // At the last frame a looping animation wraps; a one-shot passes to its
+                        // next animation.
                         if (a.getCurrentFrame() == main.getCurrentLevel().getAnimations()[a.getCurrentAnimation()].getTotalFrames() - 1)
                         {
                             int lastAn = a.getCurrentAnimation();
                             if (!main.getCurrentLevel().getAnimations()[a.getCurrentAnimation()].getIsLoop())
                             {
-                                a.setCurrentAnimation(a.getIdleAnimation());
+                                a.setCurrentAnimation(main.getCurrentLevel().getAnimations()[a.getCurrentAnimation()].getNextAnimation());
                             }
-                            // The check reads the animation after any switch to idle, so idle's
-                            // random-start flag decides the frame.
+                            // The check reads the animation after any switch to the next one, so
+                            // its random-start flag decides the frame.
                             if (main.getCurrentLevel().getAnimations()[a.getCurrentAnimation()].getStartsInRandomFrame() && a.getCurrentAnimation() != lastAn)
                             {
                                 a.setCurrentFrame(main.getRandom().Next(0, main.getCurrentLevel().getAnimations()[a.getCurrentAnimation()].getTotalFrames()));

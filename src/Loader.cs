@@ -15,6 +15,7 @@ namespace TBMNT
         public static Level loadLevelFromXmlDocument(XmlDocument xmlDoc)
         {
             Level l = new Level();
+            setCurrentLevelFromXmlDocument(l, xmlDoc);
             return l;
         }
 
@@ -54,10 +55,7 @@ namespace TBMNT
                     XmlNode tile = groundXmlNode.FirstChild.ChildNodes[i + (j * width)];
                     int.TryParse(tile.Attributes.GetNamedItem("floorTile").Value, out floorTile);
                     int.TryParse(tile.Attributes.GetNamedItem("height").Value, out flootHeight);
-                    // Passes (j, i), so the tile lands at [j, i] even though the array was made
-                    // [width, height]. When width differs from height, setGroundTile drops the
-                    // tiles whose swapped indices fall out of range.
-                    g.setGroundTile(j, i, floorTile, flootHeight);
+                    g.setGroundTile(i, j, floorTile, flootHeight);
                 }
             }
 

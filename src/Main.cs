@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -397,9 +396,8 @@ namespace TBMNT
             enemyPunchingRightTickFrames[0] = 5;
             anims[16].setTicksPerFrame(enemyPunchingRightTickFrames);
             anims[16].setTotalFrames(1);
-            // Enemy one-shot animations fall back to indices 9 and 10, which are player punch and
-            // kick animations in this table and not enemy idle (4 and 5).
-            anims[16].setNextAnimation(10);
+            // Enemy one-shot animations fall back to enemy standing, 4 (left) and 5 (right).
+            anims[16].setNextAnimation(5);
 
             // ENEMY PUNCHING LEFT
             anims[17] = new Animation();
@@ -413,7 +411,7 @@ namespace TBMNT
             enemyPunchingLeftTickFrames[0] = 5;
             anims[17].setTicksPerFrame(enemyPunchingLeftTickFrames);
             anims[17].setTotalFrames(1);
-            anims[17].setNextAnimation(9);
+            anims[17].setNextAnimation(4);
 
             // ENEMY KICKING RIGHT
             anims[18] = new Animation();
@@ -427,7 +425,7 @@ namespace TBMNT
             enemyKickingRightTickFrames[0] = 5;
             anims[18].setTicksPerFrame(enemyKickingRightTickFrames);
             anims[18].setTotalFrames(1);
-            anims[18].setNextAnimation(10);
+            anims[18].setNextAnimation(5);
 
             // ENEMY KICKING LEFT
             anims[19] = new Animation();
@@ -441,7 +439,7 @@ namespace TBMNT
             enemyKickingLeftTickFrames[0] = 5;
             anims[19].setTicksPerFrame(enemyKickingLeftTickFrames);
             anims[19].setTotalFrames(1);
-            anims[19].setNextAnimation(9);
+            anims[19].setNextAnimation(4);
 
             // ENEMY BEING PUNCHED FACE LEFT
             anims[20] = new Animation();
@@ -455,7 +453,7 @@ namespace TBMNT
             enemypunchedLeftTickFrames[0] = 5;
             anims[20].setTicksPerFrame(enemypunchedLeftTickFrames);
             anims[20].setTotalFrames(1);
-            anims[20].setNextAnimation(9);
+            anims[20].setNextAnimation(4);
 
             // ENEMY BEING PUNCHED FACE RIGHT
             anims[21] = new Animation();
@@ -469,7 +467,7 @@ namespace TBMNT
             enemypunchedTickFrames[0] = 5;
             anims[21].setTicksPerFrame(enemypunchedTickFrames);
             anims[21].setTotalFrames(1);
-            anims[21].setNextAnimation(10);
+            anims[21].setNextAnimation(5);
 
             // ENEMY BEING KICKED FACE LEFT
             anims[22] = new Animation();
@@ -483,7 +481,7 @@ namespace TBMNT
             enemykickedLeftTickFrames[0] = 10;
             anims[22].setTicksPerFrame(enemykickedLeftTickFrames);
             anims[22].setTotalFrames(1);
-            anims[22].setNextAnimation(9);
+            anims[22].setNextAnimation(4);
 
             // ENEMY BEING KICKED FACE RIGHT
             anims[23] = new Animation();
@@ -497,7 +495,7 @@ namespace TBMNT
             enemykickedTickFrames[0] = 10;
             anims[23].setTicksPerFrame(enemykickedTickFrames);
             anims[23].setTotalFrames(1);
-            anims[23].setNextAnimation(10);
+            anims[23].setNextAnimation(5);
 
             // Actors refer to these animations only by index through their AnimationMap, so
             // indices 0 to 23 must stay in this order.
@@ -670,26 +668,26 @@ namespace TBMNT
 
             // Player 1 keys = arrow keys with enter
             players[0] = new PlayerKeyMapping();
-            players[0].setUPKey(Keys.Up);
-            players[0].setDOWNKey(Keys.Down);
-            players[0].setLEFTKey(Keys.Left);
-            players[0].setRIGHTKey(Keys.Right);
+            players[0].setUPKey((int)Keys.Up);
+            players[0].setDOWNKey((int)Keys.Down);
+            players[0].setLEFTKey((int)Keys.Left);
+            players[0].setRIGHTKey((int)Keys.Right);
             // Only player 1 has an action key. Players 2 and 3 have movement keys only.
-            players[0].setACTIONKey(Keys.Enter);
+            players[0].setACTIONKey((int)Keys.Enter);
 
             // Player 2 keys = IJKL
             players[1] = new PlayerKeyMapping();
-            players[1].setUPKey(Keys.I);
-            players[1].setDOWNKey(Keys.K);
-            players[1].setLEFTKey(Keys.J);
-            players[1].setRIGHTKey(Keys.L);
+            players[1].setUPKey((int)Keys.I);
+            players[1].setDOWNKey((int)Keys.K);
+            players[1].setLEFTKey((int)Keys.J);
+            players[1].setRIGHTKey((int)Keys.L);
 
             // Player 3 keys = WASD
             players[2] = new PlayerKeyMapping();
-            players[2].setUPKey(Keys.W);
-            players[2].setDOWNKey(Keys.S);
-            players[2].setLEFTKey(Keys.A);
-            players[2].setRIGHTKey(Keys.D);
+            players[2].setUPKey((int)Keys.W);
+            players[2].setDOWNKey((int)Keys.S);
+            players[2].setLEFTKey((int)Keys.A);
+            players[2].setRIGHTKey((int)Keys.D);
 
             inputProcessor = new InputProcessor();
             // The array index is the player slot, so players[0] drives actor 0 and so on, and no
@@ -732,9 +730,9 @@ namespace TBMNT
             GraphicsDevice.Clear(Color.Black);
 
             // FrontToBack sorting makes each sprite's layer depth decide the draw order, so the
-            // drawing code has to set depth for overlap to come out right. SaveState restores
-            // device state after End.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.SaveState);
+            // drawing code has to set depth for overlap to come out right. NonPremultiplied is
+            // XNA 3.1's AlphaBlend.
+            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied);
             gfxEngine.drawEverything(this);
             spriteBatch.End();
 

@@ -95,6 +95,7 @@ namespace TBMNT
                                             {
                                                 actors[j].takeKick(actors[i].getBaseDamage());
                                             }
+                                            actors[j].setLastHitBy(i);
                                         }
                                     }
                                 }
@@ -130,14 +131,13 @@ namespace TBMNT
         }
 
         /// <summary>
-        /// Passes the far corner where a width and height are expected, so the box is not the
-        /// square of distanceRadius it appears to be.
+        /// Tests the target's girth box against a box of side 2 * distanceRadius around the centre.
         /// </summary>
         public static bool isInRadiusConsideringWidth(float x, float y, float girth, float centerX, float centerY, float distanceRadius)
         {
             return(rectanglesCollide(x, y, girth, girth,
                 centerX-distanceRadius, centerY - distanceRadius,
-                centerX+distanceRadius, centerY + distanceRadius));
+                2 * distanceRadius, 2 * distanceRadius));
         }
 
         public static float distanceBetween(float x1, float y1, float x2, float y2)
