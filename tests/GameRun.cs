@@ -21,22 +21,17 @@ namespace TBMNT.Tests
         public static Main start(int frames)
         {
             Main main = new Main();
-            runFrames(main, frames);
-            return main;
-        }
-
-        public static void runFrames(Main main, int frames)
-        {
             for (int i = 0; i < frames; i++)
             {
                 main.RunOneFrame();
             }
+            return main;
         }
 
         /// <summary>
-        /// Runs a new Main's loop. After its first frame setup runs and xdotool presses the key, which
-        /// is let go once it has been down for heldFrames frames. eachFrame gets, after each later
-        /// frame, whether the key was down in it. Returns the number of frames it was down.
+        /// Runs a new Main's loop. After its first frame setup runs and xdotool presses the key,
+        /// which is let go once it has been down for heldFrames frames. eachFrame gets, after each
+        /// later frame, whether the key was down in it. Returns the number of frames it was down.
         /// </summary>
         public static int holdKey(string xdoKey, Keys key, int heldFrames, Action<Main> setup, Action<Main, bool> eachFrame)
         {
