@@ -48,7 +48,7 @@ namespace TBMNT
         // state
         private int playerNumber;
         private int energy;
-        private int damage;
+        private float damage;
         private int lives;
         private int weapon; // 0 : none | 1 : katana | 2 : gun
         private float girth;
@@ -99,7 +99,7 @@ namespace TBMNT
         /// Damage stays in two places. damage builds up for the whole life and is checked against
         /// energy. toughDamage is checked against toughness and is reset whenever the actor falls.
         /// </summary>
-        internal void takeDamage(int value)
+        internal void takeDamage(float value)
         {
             damage += value;
             toughDamage += value;
@@ -109,7 +109,7 @@ namespace TBMNT
         {
             Console.WriteLine("taking punch damage: "+value);
             // take the damage
-            this.takeDamage((int)value);
+            this.takeDamage(value);
 
             // With energy 10 and toughness 5, five 1-point hits fill toughDamage and knock the
             // actor down. It gets up with toughDamage back at 0, but once damage reaches 10 every
@@ -132,7 +132,7 @@ namespace TBMNT
         {
             Console.WriteLine("taking kick damage: " + value);
             // take the damage
-            this.takeDamage((int)value);
+            this.takeDamage(value);
 
             // The fall rule is the same as for a punch. Only the action set when the actor stays
             // standing is different.

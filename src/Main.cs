@@ -565,8 +565,6 @@ namespace TBMNT
             actors[3].setMeleeDistance(.5f);
             actors[3].setProvoqueRadius(10); // the smaller the value, the more this boy fears for his health
             actors[3].setGirth(0.2f);
-            // takePunch and takeKick turn the damage into an int, so a base damage below 1 such as
-            // 0.5 or 0.2 counts as 0 if the hit passes it unchanged.
             actors[3].setBaseDamage(.5f);
             actors[3].setEnergy(10);
             actors[3].setToughness(5);

@@ -136,7 +136,7 @@ namespace TBMNT
         public static bool isInRadiusConsideringWidth(float x, float y, float girth, float centerX, float centerY, float distanceRadius)
         {
             return(rectanglesCollide(x, y, girth, girth,
-                centerX-distanceRadius, centerY - distanceRadius,
+                centerX-distanceRadius, centerY + distanceRadius,
                 2 * distanceRadius, 2 * distanceRadius));
         }
 

@@ -68,10 +68,34 @@ namespace TBMNT.Tests
         }
 
         [Fact]
-        public void reachHoldsATargetWithinTheRadiusAndNotOneFarToTheRight()
+        public void hitsBelowOnePointAddUpUntilTheTargetFalls()
+        {
+            Main main = GameRun.start(3);
+            Actor[] actors = GameRun.isolate(main, 0, 3);
+            actors[0].setCoords(new Vector3(10, 15, 10));
+            actors[0].setCurrentAction(Actor.IDLE);
+            actors[3].setCoords(new Vector3(10.5f, 15, 10));
+            actors[3].setCurrentDirection(Actor.WEST);
+            actors[3].setCurrentAction(Actor.PUNCHING);
+            PhysicsProcessor physicsProcessor = new PhysicsProcessor();
+
+            // Enemy A hits for 0.5, so its tenth hit reaches player 1's toughness of 5.
+            for (int hit = 0; hit < 9; hit++)
+            {
+                physicsProcessor.allActorsMove(main);
+            }
+            Assert.Equal(ActionNames.action_taking_punch, actors[0].getCurrentAction());
+            physicsProcessor.allActorsMove(main);
+            Assert.Equal(ActionNames.action_down_normal, actors[0].getCurrentAction());
+        }
+
+        [Fact]
+        public void reachHoldsATargetWithinTheSquareAroundTheCentreAndNoneOutside()
         {
             Assert.True(PhysicsProcessor.isInRadiusConsideringWidth(20.3f, 15, 0.5f, 20, 15, 0.5f));
+            Assert.True(PhysicsProcessor.isInRadiusConsideringWidth(20, 15.3f, 0.5f, 20, 15, 0.5f));
             Assert.False(PhysicsProcessor.isInRadiusConsideringWidth(25, 15, 0.5f, 20, 15, 0.5f));
+            Assert.False(PhysicsProcessor.isInRadiusConsideringWidth(20, 13.8f, 0.5f, 20, 15, 0.5f));
         }
 
         private static void pursue(Actor enemy, int target)
