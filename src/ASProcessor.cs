@@ -81,8 +81,8 @@ namespace TBMNT
                                     actorSalience[2] = (float)main.getRandom().NextDouble();
                                 }
                                 // If no player is alive and active, the index stays -1 and the
-                                // actor gets a kick task with no target, which the move step below
-                                // skips.
+                                // kick task with no target is marked complete, so the next call
+                                // decides again.
                                 int indexOfMostSalience = -1;
                                 Double valueOfMostSalience = -1;
                                 for (int j = 0; j < Global.GAME_MAX_PLAYERS; j++)
@@ -95,7 +95,7 @@ namespace TBMNT
                                 }
                                 actors[i].setTargetActor(indexOfMostSalience);
                                 actors[i].setCurrentTask(Global.TASK_KICK_ASS);
-                                actors[i].setTaskComplete(false);
+                                actors[i].setTaskComplete(indexOfMostSalience < 0);
                             }
                         }
                         // Runs on the same call as a new decision, so a freshly chosen task acts

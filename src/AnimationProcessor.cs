@@ -105,11 +105,15 @@ namespace TBMNT
                         }
                     }
 
-                    // A random start frame is used only when the animation really changed, so
-                    // re-entering the same animation keeps its frame.
+                    // A new animation starts at a random frame or at frame 0, so re-entering the
+                    // same animation keeps its frame.
                     if (main.getCurrentLevel().getAnimations()[a.getCurrentAnimation()].getStartsInRandomFrame() && a.getCurrentAnimation() != lastAn)
                     {
                         a.setCurrentFrame(main.getRandom().Next(0, main.getCurrentLevel().getAnimations()[a.getCurrentAnimation()].getTotalFrames()));
+                    }
+                    else if (a.getCurrentAnimation() != lastAn)
+                    {
+                        a.setCurrentFrame(0);
                     }
                     a.setCurrentTick(0);
                 }

@@ -64,9 +64,12 @@ namespace TBMNT
                 playersAlive++;
             }
 
-            // With no active player, playersAlive is 0 and the division gives NaN.
-            cameraX = Global.getScreenFloatCoordX(playersCenterX / playersAlive) - screenCenterX;
-            cameraY = Global.getScreenFloatCoordY(playersCenterY / playersAlive) - screenCenterY;
+            // With no active player the camera stays where it was.
+            if (playersAlive > 0)
+            {
+                cameraX = Global.getScreenFloatCoordX(playersCenterX / playersAlive) - screenCenterX;
+                cameraY = Global.getScreenFloatCoordY(playersCenterY / playersAlive) - screenCenterY;
+            }
 
             return;
         }
@@ -100,9 +103,9 @@ namespace TBMNT
             main.getSpriteBatch().Draw(
                 bg2,
                 new Rectangle((int)(-cameraX * 0.5f), -600 + (int)(-cameraY * 0.5f),
-                   bg1.Width, bg2.Height),
+                   bg2.Width, bg2.Height),
                 new Rectangle(0, 0,
-                   bg1.Width, bg2.Height),
+                   bg2.Width, bg2.Height),
                 Color.White,
                 0,
                 new Vector2(0, 0),

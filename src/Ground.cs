@@ -111,13 +111,12 @@ namespace TBMNT
                 return;
             }
 
-            // With no grid yet, the grid is sized to (x, y), so the write below at [x, y] is one
-            // past each bound.
+            // With no grid yet, the grid is sized just large enough to hold [x, y].
             if (groundTiles == null)
             {
-                width = x;
-                this.height = y;
-                groundTiles = new Tile[x, y];
+                width = x + 1;
+                this.height = y + 1;
+                groundTiles = new Tile[x + 1, y + 1];
             }
 
             groundTiles[x, y] = new Tile();

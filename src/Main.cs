@@ -245,10 +245,8 @@ namespace TBMNT
             enemyWalkingLeftTickFrames[1] = 10;
             anims[6].setTicksPerFrame(enemyWalkingLeftTickFrames);
             anims[6].setTotalFrames(2);
-            // Enemy walking hands over to indices 9 and 10, which are player animations in this
-            // table and not enemy standing (4 and 5). Check these values before changing the table
-            // layout.
-            anims[6].setNextAnimation(9);
+            // Enemy walking hands over to enemy standing, 4 (left) and 5 (right).
+            anims[6].setNextAnimation(4);
 
             // ENEMY WALKING RIGHT
             anims[7] = new Animation();
@@ -264,7 +262,7 @@ namespace TBMNT
             enemyWalkingRightTickFrames[1] = 5;
             anims[7].setTicksPerFrame(enemyWalkingRightTickFrames);
             anims[7].setTotalFrames(2);
-            anims[7].setNextAnimation(10);
+            anims[7].setNextAnimation(5);
 
             // PLAYER PUNCHING RIGHT
             anims[8] = new Animation();

@@ -40,6 +40,14 @@ namespace TBMNT.Tests
             animationProcessor.updateAnimations(main);
             Assert.Equal(6, enemy.getCurrentAnimation());
             Assert.Equal(0, enemy.getCurrentTick());
+
+            // A shorter animation without a random start begins at its first frame.
+            main.getCurrentLevel().getAnimations()[17].setStartsInRandomFrame(false);
+            enemy.setCurrentFrame(1);
+            enemy.setCurrentAction(Actor.PUNCHING);
+            animationProcessor.updateAnimations(main);
+            Assert.Equal(17, enemy.getCurrentAnimation());
+            Assert.Equal(0, enemy.getCurrentFrame());
         }
 
         [Fact]

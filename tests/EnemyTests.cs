@@ -68,6 +68,25 @@ namespace TBMNT.Tests
         }
 
         [Fact]
+        public void anEnemyThatFoundNoPlayerDecidesAgainOnceOneIsBack()
+        {
+            Main main = GameRun.start(3);
+            Actor[] actors = GameRun.isolate(main, 0, 3);
+            actors[0].setActive(false);
+            actors[3].setLingerFactor(0);
+            actors[3].setGayFactor(0);
+            actors[3].setTaskComplete(true);
+            ASProcessor asProcessor = new ASProcessor();
+
+            asProcessor.allActorsDecide(main);
+            Assert.Equal(-1, actors[3].getTargetActor());
+
+            actors[0].setActive(true);
+            asProcessor.allActorsDecide(main);
+            Assert.Equal(0, actors[3].getTargetActor());
+        }
+
+        [Fact]
         public void hitsBelowOnePointAddUpUntilTheTargetFalls()
         {
             Main main = GameRun.start(3);

@@ -94,17 +94,26 @@ namespace TBMNT.Tests
         }
 
         [Fact]
-        public void cameraCentresOnTheActivePlayers()
+        public void cameraCentresOnTheActivePlayersAndStaysWithNone()
         {
             Main main = GameRun.start(3);
             Actor[] actors = main.getCurrentLevel().getLevelActors();
             actors[0].setCoords(new Vector3(10, 15, 10));
             actors[1].setCoords(new Vector3(20, 17, 10));
             actors[2].setActive(false);
+            float centreX = 15 * Global.DIM_TILE_SIZEX - main.getGDM().PreferredBackBufferWidth / 2;
+            float centreY = 16 * Global.DIM_TILE_SIZEY - main.getGDM().PreferredBackBufferHeight / 2;
             main.RunOneFrame();
 
-            Assert.Equal(15 * Global.DIM_TILE_SIZEX - main.getGDM().PreferredBackBufferWidth / 2, main.getGFXEngine().getCameraX());
-            Assert.Equal(16 * Global.DIM_TILE_SIZEY - main.getGDM().PreferredBackBufferHeight / 2, main.getGFXEngine().getCameraY());
+            Assert.Equal(centreX, main.getGFXEngine().getCameraX());
+            Assert.Equal(centreY, main.getGFXEngine().getCameraY());
+
+            actors[0].setActive(false);
+            actors[1].setActive(false);
+            main.RunOneFrame();
+
+            Assert.Equal(centreX, main.getGFXEngine().getCameraX());
+            Assert.Equal(centreY, main.getGFXEngine().getCameraY());
         }
 
         [Fact]

@@ -45,6 +45,17 @@ namespace TBMNT.Tests
             Assert.Same(ground, level.getGround());
         }
 
+        [Fact]
+        public void aGroundWithNoGridGrowsToHoldTheFirstTileSet()
+        {
+            Ground ground = new Ground(0, 0, null);
+
+            ground.setGroundTile(2, 1, 5, 3);
+
+            Assert.Equal(5, ground.getGroundTile(2, 1).getType());
+            Assert.Equal(3, ground.getGroundTile(2, 1).getHeight());
+        }
+
         private static XmlDocument document(string xml)
         {
             XmlDocument doc = new XmlDocument();
